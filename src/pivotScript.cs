@@ -1,0 +1,21 @@
+using UnityEngine;
+
+/// <summary>
+/// Its fields are never used here.
+/// </summary>
+public class pivotScript : MonoBehaviour {
+
+	private Color gizmoColor;
+	private float Radius;
+
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+
+	
+	}
+}

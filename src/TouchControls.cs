@@ -115,9 +115,7 @@ public class TouchControls : MonoBehaviour {
 							cubeType = "playCube";
 						}
 						
-						// A hit on "triggerSide" passes both this test and the one above. This
-						// later test wins, so it selects gold cubes.
-						if(rayhit.collider.name == "cube_play_gold" || rayhit.collider.name == "triggerSide") {
+						if(rayhit.collider.name == "cube_play_gold" || (rayhit.collider.name == "triggerSide" && rayhit.collider.transform.parent.parent.tag == "ActiveGoldCubes")) {
 							cubeType = "playCube_gold";
 						}
 						

@@ -1,4 +1,5 @@
 using UnityEngine;
+using GooglePlayGames;
 
 public class startScreen : MonoBehaviour {
 
@@ -6,6 +7,10 @@ public class startScreen : MonoBehaviour {
 	void Awake () {
 		// Keeps the device awake during play.
 		Screen.sleepTimeout = SleepTimeout.NeverSleep;
+		// Signs in to Play Games, so achievements can be shown and reported.
+		PlayGamesPlatform.Activate();
+		Social.localUser.Authenticate((bool success) => {
+		});
 	}
 	
 	void Update () {

@@ -41,7 +41,6 @@ namespace UnityEngine
 		public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
 		public static Vector3 Scale(Vector3 a, Vector3 b) => new Vector3(a.x * b.x, a.y * b.y, a.z * b.z);
 		public static Vector3 Lerp(Vector3 a, Vector3 b, float t) => a + (b - a) * Mathf.Clamp01(t);
-		public override string ToString() => $"({x:0.##}, {y:0.##}, {z:0.##})";
 	}
 
 	public struct Quaternion
@@ -648,8 +647,8 @@ namespace UnityEngine
 		}
 
 		/// <summary>
-		/// Trigger pairs: a trigger box and another box of a different object tree that overlap by
-		/// more than a small tolerance on every axis (touching faces do not count).
+		/// Trigger pairs: a trigger box and another box that overlap by more than a small tolerance on
+		/// every axis (touching faces do not count).
 		/// </summary>
 		static void Triggers()
 		{
@@ -660,7 +659,7 @@ namespace UnityEngine
 				for (int j = i + 1; j < all.Count; j++)
 				{
 					BoxCollider a = all[i], b = all[j];
-					if ((a.isTrigger || b.isTrigger) && Root(a.transform) != Root(b.transform) && Overlap(a, b)) now.Add((a, b));
+					if ((a.isTrigger || b.isTrigger) && Overlap(a, b)) now.Add((a, b));
 				}
 			}
 			foreach ((BoxCollider a, BoxCollider b) in now.Except(touching))
@@ -675,8 +674,6 @@ namespace UnityEngine
 			}
 			touching = now;
 		}
-
-		static Transform Root(Transform t) => t.parent == null ? t : Root(t.parent);
 
 		static bool Overlap(BoxCollider a, BoxCollider b)
 		{

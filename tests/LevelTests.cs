@@ -103,6 +103,13 @@ public class LevelTests : GameTest
 	}
 
 	[Fact]
+	public void AnEmptyStageNameLeavesTheLevelNumber()
+	{
+		LoadLevel(() => Script.myStageName = "");
+		Assert.Equal(" 3", Text("level name"));
+	}
+
+	[Fact]
 	public void ATileCountsAgainWhenTheTriggerFaceLeavesIt()
 	{
 		LoadLevel();

@@ -1,5 +1,6 @@
 // The example's level scene, built in code: the objects that a level scene holds, with the game's
 // own classes set as the scene would set them. The tests build on it too.
+using System.Linq;
 using UnityEngine;
 
 public static class Level
@@ -142,6 +143,9 @@ public static class Level
 	/// <summary>The screen point above the cell (x, z), seen through the level's camera.</summary>
 	public static Vector2 ScreenPoint(float x, float z) =>
 		new Vector2(Screen.width / 2f + (x - 2) * 60, Screen.height / 2f + (z - 2) * 60);
+
+	/// <summary>How many medals the level-complete popup shows.</summary>
+	public static int Medals() => new[] { "medal1", "medal2", "medal3" }.Count(m => GameObject.Find(m) != null);
 
 	/// <summary>Steps frames until no cube rolls and no slide or switch runs.</summary>
 	public static void Settle()

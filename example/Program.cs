@@ -1,11 +1,9 @@
 // The start: loads the example level into the engine stand-in, presses the keys given on the
 // command line one at a time as a player would, and prints what the player sees.
 using System;
-using System.Linq;
 using GooglePlayGames;
 using UnityEngine;
 
-Engine.Reset();
 Level.Register();
 // Signed in, as the start screen leaves the player.
 PlayGamesPlatform.Activate();
@@ -28,8 +26,7 @@ if (moves == null)
 	Console.WriteLine($"level not complete; stars {PlayerPrefs.GetInt(Level.Name)}");
 	return;
 }
-int medals = new[] { "medal1", "medal2", "medal3" }.Count(m => GameObject.Find(m) != null);
-Console.WriteLine($"level complete: moves {moves.GetComponent<UILabel>().text}, medals {medals}, " +
+Console.WriteLine($"level complete: moves {moves.GetComponent<UILabel>().text}, medals {Level.Medals()}, " +
 	$"stars {PlayerPrefs.GetInt(Level.Name)}, stage_one unlocked to level {PlayerPrefs.GetInt("stage_one")}");
 foreach (var a in PlayGamesPlatform.Instance.Achievements)
 	Console.WriteLine($"achievement {a.Key}: progress {a.Value.Progress}, steps {a.Value.CurrentSteps}");

@@ -9,8 +9,6 @@ public class LevelTests : GameTest
 
 	static Vector2 Cell(float x, float z) => Level.ScreenPoint(x, z);
 
-	static int Medals() => new[] { "medal1", "medal2", "medal3" }.Count(m => GameObject.Find(m) != null);
-
 	static SliderScript Slider(float x, float z)
 	{
 		GameObject slider = Level.Block("cube_slider", "Slider", x, z);
@@ -75,7 +73,7 @@ public class LevelTests : GameTest
 		Keys("up", "up", "up", "up");
 		Engine.Run(1.1f);
 		Assert.Equal("6/6", Text("moves"));
-		Assert.Equal(3, Medals());
+		Assert.Equal(3, Level.Medals());
 		Assert.Equal(3, PlayerPrefs.GetInt(Level.Name));
 		Assert.Equal(4, PlayerPrefs.GetInt("stage_one"));
 		Assert.Null(GameObject.Find("controls"));
@@ -98,7 +96,7 @@ public class LevelTests : GameTest
 		Keys(Solution);
 		Engine.Run(1.1f);
 		Assert.Equal(stars, PlayerPrefs.GetInt(Level.Name));
-		Assert.Equal(medals, Medals());
+		Assert.Equal(medals, Level.Medals());
 		Assert.Equal(7, PlayerPrefs.GetInt("stage_one"));
 	}
 

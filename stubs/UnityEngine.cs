@@ -541,9 +541,14 @@ namespace UnityEngine
 		/// <summary>Takes an object and its children out of the scene, to be cloned later.</summary>
 		public static GameObject Prefab(GameObject root)
 		{
+			TakeOut(root);
+			return root;
+		}
+
+		static void TakeOut(GameObject root)
+		{
 			foreach (GameObject g in Hierarchy(root)) g.inScene = false;
 			scene.RemoveAll(g => !g.inScene);
-			return root;
 		}
 
 		public static void Step(float deltaTime = 1 / 60f)
@@ -572,9 +577,8 @@ namespace UnityEngine
 			foreach (GameObject g in doomed.ToArray())
 			{
 				g.transform.parent = null;
-				foreach (GameObject h in Hierarchy(g)) h.inScene = false;
+				TakeOut(g);
 			}
-			scene.RemoveAll(g => !g.inScene);
 			doomed.Clear();
 			if (pendingLevel != null) Load(pendingLevel);
 		}

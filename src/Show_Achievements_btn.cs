@@ -26,6 +26,7 @@ public class Show_Achievements_btn : MonoBehaviour {
 	void OnClick() {
 		if(buttonEnabled) {
 			checkedAchievements++;
+			PlayerPrefs.SetInt("checkedAchievements", checkedAchievements);
 			// Each opening of the achievements list adds one step to the incremental achievement.
 			PlayGamesPlatform.Instance.IncrementAchievement("ACHIEVEMENT_ID_CHECK_ACHIEVEMENTS", 1, (bool success) => {
 				return;

@@ -56,8 +56,10 @@ public class TriggerScript : MonoBehaviour {
 	}
 	
 	void OnTriggerExit(Collider other) {
-		Destroy(newTrigger);
-		triggerActive = false;
+		if(other.gameObject.name == "triggerSide") {
+			Destroy(newTrigger);
+			triggerActive = false;
+		}
 		if(other.gameObject.name == "triggerSide" && LevelGo.GetComponent<LevelScript>().currentPhase == triggerPhase) {
 			// The count is restored only while this phase is still current, so tiles of a finished
 			// phase stay counted.

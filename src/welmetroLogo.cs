@@ -6,7 +6,7 @@ public class welmetroLogo : MonoBehaviour {
 	void Start () 
 	{
 		// Scales to 1024 by 1024 over one second.
-		iTween.ScaleTo(gameObject,iTween.Hash("w",1024,"h",1024,"time",1));
+		iTween.ScaleTo(gameObject,iTween.Hash("x",1024,"y",1024,"time",1));
 	
 	
 	}

@@ -30,7 +30,7 @@ public class iTween : MonoBehaviour
 	/// <summary>By whole turns about each local axis: "x" .25 is a quarter turn.</summary>
 	public static void RotateBy(GameObject target, Hashtable args) => Launch(target, args, Kind.Rotate, true);
 
-	/// <summary>To a scale; "w" and "h" stand for x and y.</summary>
+	/// <summary>To a scale, or to the axes given as "x", "y", "z".</summary>
 	public static void ScaleTo(GameObject target, Hashtable args) => Launch(target, args, Kind.Scale, false);
 
 	static void Launch(GameObject target, Hashtable args, Kind kind, bool relative)
@@ -42,12 +42,12 @@ public class iTween : MonoBehaviour
 		tween.startRotation = target.transform.localRotation;
 		tween.from = kind == Kind.Scale ? target.transform.localScale : target.transform.position;
 		Vector3 v = args["position"] is Vector3 p ? p : relative ? Vector3.zero : tween.from;
-		tween.to = new Vector3(Axis(args, "x", "w", v.x), Axis(args, "y", "h", v.y), Axis(args, "z", "z", v.z));
+		tween.to = new Vector3(Axis(args, "x", v.x), Axis(args, "y", v.y), Axis(args, "z", v.z));
 		if (relative && kind == Kind.Move) tween.to = tween.from + tween.to;
 	}
 
-	static float Axis(Hashtable args, string key, string other, float value) =>
-		args.ContainsKey(key) ? Convert.ToSingle(args[key]) : args.ContainsKey(other) ? Convert.ToSingle(args[other]) : value;
+	static float Axis(Hashtable args, string key, float value) =>
+		args.ContainsKey(key) ? Convert.ToSingle(args[key]) : value;
 
 	void Update()
 	{

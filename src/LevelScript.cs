@@ -47,7 +47,7 @@ public class LevelScript : MonoBehaviour {
 	private GameObject max;
 	private GameObject best;
 
-	private int totalScore;
+	private int levelScore;
 	
 	//Sounds
 	public AudioClip levelSuccess;
@@ -58,7 +58,7 @@ public class LevelScript : MonoBehaviour {
 	
 	private bool gameOver;
 
-	private string ToTitleCase(string stringToConvert)
+	private string CapitalizeFirstLetter(string stringToConvert)
 	{
 		// An empty name is returned as it is, because indexing [0] would throw.
 		if (stringToConvert.Length == 0) return stringToConvert;
@@ -71,7 +71,7 @@ public class LevelScript : MonoBehaviour {
 		// The flag is read once and then cleared, so a retry counts toward the achievement only on
 		// the first Start after it was set.
 		if(PlayerPrefs.GetInt("isRetry") == 1)
-		PlayGamesPlatform.Instance.IncrementAchievement("ACHIEVEMENT_ID_RETRY", 1, (bool success) => {
+		PlayGamesPlatform.Instance.IncrementAchievement(retryAchievement, 1, (bool success) => {
 			return;
 		});
 		PlayerPrefs.SetInt("isRetry",0);
@@ -82,7 +82,7 @@ public class LevelScript : MonoBehaviour {
 		// Underscores become spaces and only the first letter is capitalised, e.g. "stage_one"
 		// with level 3 shows "Stage one 3".
 		string t = myStageName.Replace("_" , " ");
-		string newName = ToTitleCase(t);
+		string newName = CapitalizeFirstLetter(t);
 		
 		levelName.GetComponent<UILabel>().text = newName + " " + myLevelNum;
 		
@@ -111,13 +111,13 @@ public class LevelScript : MonoBehaviour {
 	
 	IEnumerator levelComplete() {
 		if(moves >= bestMoves*2)
-		PlayGamesPlatform.Instance.IncrementAchievement("ACHIEVEMENT_ID_GAME_OVER", 1, (bool success) => {
+		PlayGamesPlatform.Instance.IncrementAchievement(gameOverAchievement, 1, (bool success) => {
 			return;
 		});
 		yield return new WaitForSeconds(.5f);
 		print(moves);
 		
-		totalScore = 1;
+		levelScore = 1;
 		pauseButton.SetActive(false);
 		restartButton.SetActive(false);
 		
@@ -129,23 +129,23 @@ public class LevelScript : MonoBehaviour {
 		
 		// The per-scene key holds the best star count from 1 to 3. Each tier below only raises it,
 		// never lowers it.
-		if(PlayerPrefs.GetInt(Application.loadedLevelName.ToString()) < 1) {
-			PlayerPrefs.SetInt(Application.loadedLevelName.ToString(), 1);
+		if(PlayerPrefs.GetInt(Application.loadedLevelName) < 1) {
+			PlayerPrefs.SetInt(Application.loadedLevelName, 1);
 		}
 		
 		// This is integer division: bestMoves 5 gives 5 + 2 = 7, so 7 moves or fewer earn two
 		// stars. Mathf.Round has no fraction left to round.
 		if(moves <= Mathf.Round(bestMoves+(bestMoves/2))) {
-			if(PlayerPrefs.GetInt(Application.loadedLevelName.ToString()) < 2) {
-			PlayerPrefs.SetInt(Application.loadedLevelName.ToString(), 2);
+			if(PlayerPrefs.GetInt(Application.loadedLevelName) < 2) {
+			PlayerPrefs.SetInt(Application.loadedLevelName, 2);
 			}
-			totalScore = 2;
+			levelScore = 2;
 		}
 		if(moves <= bestMoves) {
-			if(PlayerPrefs.GetInt(Application.loadedLevelName.ToString()) < 3) {
-			PlayerPrefs.SetInt(Application.loadedLevelName.ToString(), 3);
+			if(PlayerPrefs.GetInt(Application.loadedLevelName) < 3) {
+			PlayerPrefs.SetInt(Application.loadedLevelName, 3);
 			}
-			totalScore = 3;
+			levelScore = 3;
 		}
 		
 		if(moves < bestMoves)
@@ -158,7 +158,7 @@ public class LevelScript : MonoBehaviour {
 		});
 
 		
-		print (totalScore);
+		print (levelScore);
 		complete = true;
 		
 		mainScript.SetActive(false);
@@ -181,7 +181,7 @@ public class LevelScript : MonoBehaviour {
 		GameObject newCompletePopup = NGUITools.AddChild(UIRoot, LevelComplete_popup);
 		newCompletePopup.GetComponent<scoreScript>()
 		.movesText.GetComponent<UILabel>().text = "" + moves + "/" + bestMoves;
-		newCompletePopup.GetComponent<scoreScript>().medalCheck(totalScore);
+		newCompletePopup.GetComponent<scoreScript>().medalCheck(levelScore);
 	}
 	
 	/// <summary>

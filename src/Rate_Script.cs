@@ -22,7 +22,7 @@ public class Rate_Script : MonoBehaviour {
 			}
 			playCount++;
 			PlayerPrefs.SetInt("PlayCount", playCount);
-			if(playCount == (13)) {
+			if(playCount == 13) {
 				PlayerPrefs.SetInt("PlayCount", 0);
 			}
 		}

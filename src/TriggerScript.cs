@@ -27,8 +27,8 @@ public class TriggerScript : MonoBehaviour {
 			// Once the phase count reaches zero, a marker is spawned just below the tile.
 			// triggerActive is cleared so only one copy is made.
 			if(LevelGo.GetComponent<LevelScript>().phaseTriggers[triggerPhase -1] == 0) {
-				newTrigger = (GameObject)(Instantiate(trigger, new Vector3(gameObject.transform.position.x, -.16f,
-				gameObject.transform.position.z), Quaternion.identity));
+				newTrigger = (GameObject)Instantiate(trigger, new Vector3(gameObject.transform.position.x, -.16f,
+				gameObject.transform.position.z), Quaternion.identity);
 				triggerActive = false;
 			}
 		}

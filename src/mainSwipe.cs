@@ -46,7 +46,7 @@ public class mainSwipe : MonoBehaviour {
 	void Start ()
 	{
 		// Fades in only the background of the restored stage; the others keep their scene alpha.
-		TweenAlpha bg1=TweenAlpha.Begin(backgrounds[stageInt],1,1);
+		TweenAlpha.Begin(backgrounds[stageInt],1,1);
 
 		// Stages are shown after a short delay rather than in Awake.
 		StartCoroutine(waitEnable());
@@ -143,7 +143,7 @@ public class mainSwipe : MonoBehaviour {
 					          	{
 									// At -2000 the container shows stage 0, so a right swipe there
 									// does nothing.
-									if (levelMenuContainer.transform.localPosition.x<-2000f)
+									if (levelMenuContainer.transform.localPosition.x<basePosition)
 									{
 										var travelTo=containerPos+2000f;
 										// Swiping stays off until the tween's enableSwipe
@@ -157,8 +157,8 @@ public class mainSwipe : MonoBehaviour {
 										// Saves the new stage before stageInt changes, so the
 										// picker reopens here next time.
 										PlayerPrefs.SetInt("ActiveStage",stageInt-1);
-										TweenAlpha bg1=TweenAlpha.Begin(backgrounds[stageInt],1,0);
-										TweenAlpha bg2=TweenAlpha.Begin(backgrounds[stageInt-1],1,1);
+										TweenAlpha.Begin(backgrounds[stageInt],1,0);
+										TweenAlpha.Begin(backgrounds[stageInt-1],1,1);
 										stageInt-=1;
 									}
 					          	}
@@ -178,8 +178,8 @@ public class mainSwipe : MonoBehaviour {
 										myTweener.eventReceiver=gameObject;
 										myTweener.callWhenFinished="enableSwipe";
 										PlayerPrefs.SetInt("ActiveStage",stageInt+1);
-										TweenAlpha bg1=TweenAlpha.Begin(backgrounds[stageInt],1,0);
-										TweenAlpha bg2=TweenAlpha.Begin(backgrounds[stageInt+1],1,1);
+										TweenAlpha.Begin(backgrounds[stageInt],1,0);
+										TweenAlpha.Begin(backgrounds[stageInt+1],1,1);
 										stageInt+=1;
 									}
 					          	}

@@ -1,4 +1,4 @@
-// The start: loads the example level into the engine stand-in, presses the keys given on the
+// Loads the example level into the engine stand-in, presses the keys given on the
 // command line one at a time as a player would, and prints what the player sees.
 using System;
 using GooglePlayGames;

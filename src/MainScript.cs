@@ -1,8 +1,5 @@
 using UnityEngine;
 
-/// <summary>
-/// Has no fields or methods, so adding it to an object changes no behaviour.
-/// </summary>
 public class MainScript : MonoBehaviour {
 
 }

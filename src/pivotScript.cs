@@ -1,8 +1,5 @@
 using UnityEngine;
 
-/// <summary>
-/// Its fields are never used here.
-/// </summary>
 public class pivotScript : MonoBehaviour {
 
 	private Color gizmoColor;

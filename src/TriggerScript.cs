@@ -59,11 +59,11 @@ public class TriggerScript : MonoBehaviour {
 		if(other.gameObject.name == "triggerSide") {
 			Destroy(newTrigger);
 			triggerActive = false;
-		}
-		if(other.gameObject.name == "triggerSide" && LevelGo.GetComponent<LevelScript>().currentPhase == triggerPhase) {
-			// The count is restored only while this phase is still current, so tiles of a finished
-			// phase stay counted.
-			LevelGo.GetComponent<LevelScript>().phaseTriggers[triggerPhase -1]++;
+			if(LevelGo.GetComponent<LevelScript>().currentPhase == triggerPhase) {
+				// The count is restored only while this phase is still current, so tiles of a finished
+				// phase stay counted.
+				LevelGo.GetComponent<LevelScript>().phaseTriggers[triggerPhase -1]++;
+			}
 		}
 	}
 }
